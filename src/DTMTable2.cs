@@ -157,6 +157,7 @@ namespace PWDO_FDT.DbAdapter
                 }
 
                 m_DtmRecords.Remove(dtmId);
+                m_PWPersistentDataItem.RemoveItem("DTM_" + dtmId);
             }
         }
 

@@ -1,0 +1,8 @@
+using System.Reflection;
+using QuaneVel;
+
+[assembly: AssemblyCompany( PWVersion.CCOMPANY )]
+[assembly: AssemblyProduct( PWVersion.CPRODUCT )]
+[assembly: AssemblyCopyright( PWVersion.CCOPYRIGHT )]
+[assembly: AssemblyVersion( PWVersion.CVERSION )]
+[assembly: AssemblyFileVersion( PWVersion.CVERSION )]
