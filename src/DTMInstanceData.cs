@@ -15,7 +15,7 @@ namespace PWDO_FDT.DbAdapter
         public DTMInstanceData(clsLanguage language, IQuaneVelPersistentDataItem persistentdataitem)
             : base(language)
         {
-            string itemName = "DTMINSTANCEDATA_" + persistentdataitem.Name;
+            string itemName = DatabaseConsts.CDTMINSTANCEDATA + persistentdataitem.Name;
             m_PWPersistentDataItem = persistentdataitem.GetItem(itemName);
 
             if (m_PWPersistentDataItem == null)
@@ -59,9 +59,9 @@ namespace PWDO_FDT.DbAdapter
                     {
                         foreach (IQuaneVelPersistentDataItem item in m_PWPersistentDataItem.Items)
                         {
-                            if (item.Name.StartsWith("DATA_"))
+                            if (item.Name.StartsWith(DatabaseConsts.CINSTANCEDATAPREFIX))
                             {
-                                string key = item.Name.Substring("DATA_".Length);
+                                string key = item.Name.Substring(DatabaseConsts.CINSTANCEDATAPREFIX.Length);
                                 m_DtmInstanceDataRecords.Add(key, new DTMInstanceDataRecord(m_PWPersistentDataItem, key));
                             }
                         }//end foreach
@@ -80,7 +80,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_PWPersistentDataItem != null)
                 {
                     //yes, get format id
-                    IQuaneVelPersistentDataItem format = m_PWPersistentDataItem.GetItem("FORMATID");
+                    IQuaneVelPersistentDataItem format = m_PWPersistentDataItem.GetItem(DatabaseConsts.CFORMATID);
 
                     //format available
                     if (format != null)
@@ -95,7 +95,7 @@ namespace PWDO_FDT.DbAdapter
                 if (IsLocked == false)
                 {
                     throw new Exceptions.DataRecordNotLockedException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "DataRecordNotLockedExceptionCouldNotSetDtmInstanceData",
                                             "Could not set format ID of DTM instance data without locked data record."));
                 }
@@ -104,7 +104,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_PWPersistentDataItem != null)
                 {
                     //yes, get format id
-                    IQuaneVelPersistentDataItem format = m_PWPersistentDataItem.GetItem("FORMATID");
+                    IQuaneVelPersistentDataItem format = m_PWPersistentDataItem.GetItem(DatabaseConsts.CFORMATID);
 
                     //format available
                     if (format != null)
@@ -114,7 +114,7 @@ namespace PWDO_FDT.DbAdapter
                     else
                     {
                         //no -> create format entry
-                        m_PWPersistentDataItem.AddItem("FORMATID", value.ToString());
+                        m_PWPersistentDataItem.AddItem(DatabaseConsts.CFORMATID, value.ToString());
                     }
                 }
 
@@ -157,7 +157,7 @@ namespace PWDO_FDT.DbAdapter
                 catch(Exception e)
                 {
                     throw new Exceptions.IndexOutOfRangeException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "IndexOutOfRangeExceptionIndexOfDtmInstanceDataRecord",
                                             "Index of DTM instance data record in DTM instance data."), e);
                 }
@@ -173,7 +173,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_DtmInstanceDataRecords.ContainsKey(key))
                 {
                     throw new Exceptions.AddDTMInstanceDataRecordException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "AddDtmInstanceDataRecordExceptionDtmInstanceRecordExistsAlready",
                                             "Add a DTM instance record whose ID already exist."));
                 }
@@ -181,7 +181,7 @@ namespace PWDO_FDT.DbAdapter
                 if (IsLocked == false)
                 {
                     throw new Exceptions.DataRecordNotLockedException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "DataRecordNotLockedExceptionCouldNotAddDtmInstanceData",
                                             "Could not add DTM instance data without locked data record."));
                 }
@@ -202,7 +202,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_DtmInstanceDataRecords.ContainsKey(key) == false)
                 {
                     throw new Exceptions.RemoveDTMInstanceDataRecordException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "RemoveDtmInstanceDataRecordExceptionDtmInstanceRecordDoesNotExist",
                                             "Remove a not exist DTM instance record."));
                 }
@@ -211,15 +211,15 @@ namespace PWDO_FDT.DbAdapter
                 if ((record != null) && (record.IsLocked))
                 {
                     throw new Exceptions.RemoveLockedRecordException
-                        (Language.GetString("DbAdapter",
+                        (Language.GetString(Consts.CLANG_SECTION,
                                             "DataRecordNotLockedExceptionCouldNotRemoveDtmInstanceData",
                                             "DTM instance data record is locked now. It cannot be removed."));
                 }
 
                 //remove from the list and from the persistent data
                 m_DtmInstanceDataRecords.Remove(key);
-                m_PWPersistentDataItem.RemoveItem("DESCRIPTOR_" + key);
-                m_PWPersistentDataItem.RemoveItem("DATA_" + key);
+                m_PWPersistentDataItem.RemoveItem(DatabaseConsts.CINSTANCEDESCRIPTORPREFIX + key);
+                m_PWPersistentDataItem.RemoveItem(DatabaseConsts.CINSTANCEDATAPREFIX + key);
 
                 RaiseDataChangedEvent();
             }

@@ -14,18 +14,18 @@ namespace PWDO_FDT.DbAdapter
             //store key
             Key = key;
 
-            m_PWPersistentDataItemData = persistentdataitem.GetItem("DATA_" + key);
+            m_PWPersistentDataItemData = persistentdataitem.GetItem(DatabaseConsts.CINSTANCEDATAPREFIX + key);
 
             if (m_PWPersistentDataItemData == null)
             {
-                m_PWPersistentDataItemData = persistentdataitem.AddItem("DATA_" + key, null);
+                m_PWPersistentDataItemData = persistentdataitem.AddItem(DatabaseConsts.CINSTANCEDATAPREFIX + key, null);
             }
 
-            m_PWPersistentDataItemDescriptor = persistentdataitem.GetItem("DESCRIPTOR_" + key);
+            m_PWPersistentDataItemDescriptor = persistentdataitem.GetItem(DatabaseConsts.CINSTANCEDESCRIPTORPREFIX + key);
 
             if (m_PWPersistentDataItemDescriptor == null)
             {
-                m_PWPersistentDataItemDescriptor = persistentdataitem.AddItem("DESCRIPTOR_" + key, null);
+                m_PWPersistentDataItemDescriptor = persistentdataitem.AddItem(DatabaseConsts.CINSTANCEDESCRIPTORPREFIX + key, null);
             }
         }
 

@@ -16,10 +16,10 @@ namespace PWDO_FDT.DbAdapter
         public DTMTable2(clsLanguage language, IQuaneVelPersistentDataItem persistentdataitem)
         {
             m_Language = language;
-            m_PWPersistentDataItem = persistentdataitem.GetItem("DTMTable");
+            m_PWPersistentDataItem = persistentdataitem.GetItem(DatabaseConsts.CDTMTABLE);
             if (m_PWPersistentDataItem == null)
             {
-                m_PWPersistentDataItem = persistentdataitem.AddItem("DTMTable", null);
+                m_PWPersistentDataItem = persistentdataitem.AddItem(DatabaseConsts.CDTMTABLE, null);
             }
         }
 
@@ -60,9 +60,9 @@ namespace PWDO_FDT.DbAdapter
                         //get all dtms
                         foreach (IQuaneVelPersistentDataItem item in m_PWPersistentDataItem.Items)
                         {
-                            if (item.Name.StartsWith("DTM_"))
+                            if (item.Name.StartsWith(DatabaseConsts.CDTMRECORDDTMIDPREFIX))
                             {
-                                string dtmId = item.Name.Substring("DTM_".Length);
+                                string dtmId = item.Name.Substring(DatabaseConsts.CDTMRECORDDTMIDPREFIX.Length);
                                 m_DtmRecords.Add(dtmId, new DTMRecord2(m_Language, m_PWPersistentDataItem, dtmId));
                             }
                         }//end foreach
@@ -107,7 +107,7 @@ namespace PWDO_FDT.DbAdapter
                 catch(Exception e)
                 {
                     throw new Exceptions.IndexOutOfRangeException
-                        (m_Language.GetString("DbAdapter",
+                        (m_Language.GetString(Consts.CLANG_SECTION,
                                               "IndexOutOfRangeExceptionIndexOfDtmRecordInDtmTable",
                                               "Index of DTM record in DTM table."), e);
                 }
@@ -122,7 +122,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_DtmRecords.ContainsKey(dtmId) == true)
                 {
                     throw new Exceptions.AddDTMRecordException
-                        (m_Language.GetString("DbAdapter", 
+                        (m_Language.GetString(Consts.CLANG_SECTION, 
                                               "AddDtmRecordExceptionDtmRecordWithGivenIdAlreadyExists",
                                               "A DTM record with the given ID already exists."));
                 }
@@ -142,7 +142,7 @@ namespace PWDO_FDT.DbAdapter
                 if (m_DtmRecords.ContainsKey(dtmId) == false)
                 {
                     throw new Exceptions.RemoveDTMRecordException
-                        (m_Language.GetString("DbAdapter",
+                        (m_Language.GetString(Consts.CLANG_SECTION,
                                               "RemoveDtmRecordExceptionCouldNotRemoveANotExistingRecord",
                                               "Could not remove a not existing DTM record."));
                 }
@@ -151,13 +151,13 @@ namespace PWDO_FDT.DbAdapter
                 if ((record != null) && (record.IsLocked == true))
                 {
                     throw new Exceptions.RemoveLockedRecordException
-                        (m_Language.GetString("DbAdapter",
+                        (m_Language.GetString(Consts.CLANG_SECTION,
                                               "RemoveLockedRecordExceptionLockedEntryCouldNotBeRemoved",
                                               "Locked entry could not be removed!"));
                 }
 
                 m_DtmRecords.Remove(dtmId);
-                m_PWPersistentDataItem.RemoveItem("DTM_" + dtmId);
+                m_PWPersistentDataItem.RemoveItem(DatabaseConsts.CDTMRECORDDTMIDPREFIX + dtmId);
             }
         }
 

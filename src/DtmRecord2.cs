@@ -15,11 +15,11 @@ namespace PWDO_FDT.DbAdapter
         {
             DTMID = dtmId;
 
-            m_PWPersistentDataItem = persistentdataitem.GetItem("DTM_" + dtmId);
+            m_PWPersistentDataItem = persistentdataitem.GetItem(DatabaseConsts.CDTMRECORDDTMIDPREFIX + dtmId);
 
             if (m_PWPersistentDataItem == null)
             {
-                m_PWPersistentDataItem = persistentdataitem.AddItem("DTM_" + dtmId, null);
+                m_PWPersistentDataItem = persistentdataitem.AddItem(DatabaseConsts.CDTMRECORDDTMIDPREFIX + dtmId, null);
             }
 
             m_DtmInstanceData = new DTMInstanceData(language, m_PWPersistentDataItem);
@@ -54,7 +54,7 @@ namespace PWDO_FDT.DbAdapter
             if (IsLocked == false)
             {
                 throw new Exceptions.DataRecordNotLockedException
-                    (Language.GetString("DbAdapter",
+                    (Language.GetString(Consts.CLANG_SECTION,
                                         "DataRecordNotLockedExceptionCouldNotWriteEngineeringData",
                                         "Could not write engineering data of DTM record without locked data record."));
             }
@@ -63,7 +63,7 @@ namespace PWDO_FDT.DbAdapter
             if (m_PWPersistentDataItem != null)
             {
                 //yes, get engineering element
-                IQuaneVelPersistentDataItem eng = m_PWPersistentDataItem.GetItem("ENGINEERINGDATA");
+                IQuaneVelPersistentDataItem eng = m_PWPersistentDataItem.GetItem(DatabaseConsts.CENGINEERINGDATA);
 
                 //engineering element available
                 if (eng != null)
@@ -74,7 +74,7 @@ namespace PWDO_FDT.DbAdapter
                 else
                 {
                     //no -> create engineering element
-                    m_PWPersistentDataItem.AddItem("ENGINEERINGDATA", engineeringData);
+                    m_PWPersistentDataItem.AddItem(DatabaseConsts.CENGINEERINGDATA, engineeringData);
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace PWDO_FDT.DbAdapter
             if (m_PWPersistentDataItem != null)
             {
                 //yes, get engineering element
-				IQuaneVelPersistentDataItem eng = m_PWPersistentDataItem.GetItem("ENGINEERINGDATA");
+				IQuaneVelPersistentDataItem eng = m_PWPersistentDataItem.GetItem(DatabaseConsts.CENGINEERINGDATA);
 
 				//engineering element available
 				if (eng != null)
@@ -109,7 +109,7 @@ namespace PWDO_FDT.DbAdapter
             if (IsLocked == false)
             {
                 throw new Exceptions.DataRecordNotLockedException
-                    (Language.GetString("DbAdapter",
+                    (Language.GetString(Consts.CLANG_SECTION,
                                         "DataRecordNotLockedExceptionCouldNotSaveTopologyCustomAttributes",
                                         "Could not save engineering data of topology without locked data record."));
             }
@@ -118,7 +118,7 @@ namespace PWDO_FDT.DbAdapter
             if (m_PWPersistentDataItem != null)
             {
                 //yes, get custom attributes element
-                IQuaneVelPersistentDataItem attrib = m_PWPersistentDataItem.GetItem("CUSTOMATTRIBUTES");
+                IQuaneVelPersistentDataItem attrib = m_PWPersistentDataItem.GetItem(Consts.CCUSTOMATTRIBUTES);
 
                 //custom attributes element available
                 if (attrib != null)
@@ -129,7 +129,7 @@ namespace PWDO_FDT.DbAdapter
                 else
                 {
                     //no -> create custom attriutes element
-                    m_PWPersistentDataItem.AddItem("CUSTOMATTRIBUTES", customAttributesData);
+                    m_PWPersistentDataItem.AddItem(Consts.CCUSTOMATTRIBUTES, customAttributesData);
                 }
             }
 
@@ -144,7 +144,7 @@ namespace PWDO_FDT.DbAdapter
             if (m_PWPersistentDataItem != null)
             {
 				//yes, get custom attributes element
-				IQuaneVelPersistentDataItem attrib = m_PWPersistentDataItem.GetItem("CUSTOMATTRIBUTES");
+				IQuaneVelPersistentDataItem attrib = m_PWPersistentDataItem.GetItem(Consts.CCUSTOMATTRIBUTES);
 
 				//custom attributes element available
 				if (attrib != null)
