@@ -51,9 +51,9 @@ namespace PWDO_FDT.DbAdapter
             {
                if( null != m_TopologyRecords )
                {
-                  foreach( TopologyRecord2 locale in m_TopologyRecords.Values )
+                  foreach( TopologyRecord2 record in m_TopologyRecords.Values )
                   {
-                     locale.Dispose();
+                     record.Dispose();
                   }
                   m_TopologyRecords.Clear();
                }
