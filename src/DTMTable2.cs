@@ -147,7 +147,7 @@ namespace PWDO_FDT.DbAdapter
                                               "Could not remove a not existing DTM record."));
                 }
 
-                IDBRecord2 record = m_DtmRecords[dtmId] as IDBRecord2;
+                IDBRecord2 record = m_DtmRecords[dtmId];
                 if ((record != null) && (record.IsLocked == true))
                 {
                     throw new Exceptions.RemoveLockedRecordException
